@@ -1,0 +1,28 @@
+using System;
+using System.Diagnostics;
+using System.Windows;
+
+namespace BingDownloaderInterface
+{
+    public class App : Application
+    {
+        [System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        [System.CodeDom.Compiler.GeneratedCodeAttribute("PresentationBuildTasks", "4.0.0.0")]
+        public void InitializeComponent()
+        {
+
+            this.StartupUri = new System.Uri("MainWindow.xaml", System.UriKind.Relative);
+
+
+        }
+        [System.STAThreadAttribute()]
+        [System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        [System.CodeDom.Compiler.GeneratedCodeAttribute("PresentationBuildTasks", "4.0.0.0")]
+        public static void Main()
+        {
+            App app = new App();
+            app.InitializeComponent();
+            app.Run();
+        }
+    }
+}
