@@ -47,6 +47,7 @@ namespace BingDownloaderInterface
                 start.RedirectStandardError = true;
                 string error = "";
                 string results = "";
+                int exitCode = 0;
                 using (Process process = Process.Start(start))
                 {
                     // Stdout is read asynchronously while stderr is read synchronously. If both
@@ -62,10 +63,12 @@ namespace BingDownloaderInterface
                     Console.WriteLine(" ");
                     Console.WriteLine("RESULTS:");
                     Console.Write(results);
+                    process.WaitForExit();
+                    exitCode = process.ExitCode;
                 }
 
-                // tell the user it is done
-                System.Windows.Forms.MessageBox.Show("Download Complete!", "Downloader");
+                // tell the user it is done, or that it failed and why
+                System.Windows.Forms.MessageBox.Show(exitCode == 0 ? "Download Complete!" : "Download Failed!\n\n" + error, "Downloader");
             }
         }
 
@@ -107,6 +110,7 @@ namespace BingDownloaderInterface
                 start.RedirectStandardError = true;
                 string error = "";
                 string results = "";
+                int exitCode = 0;
                 // Same read order as in Download, to avoid a pipe deadlock during a long install.
                 using (Process process = Process.Start(start))
                 {
@@ -120,10 +124,12 @@ namespace BingDownloaderInterface
                     Console.WriteLine(" ");
                     Console.WriteLine("RESULTS:");
                     Console.Write(results);
+                    process.WaitForExit();
+                    exitCode = process.ExitCode;
                 }
 
-                // Tell the user it is done
-                System.Windows.Forms.MessageBox.Show("Install Complete!", "Downloader");
+                // Tell the user it is done, or that it failed and why
+                System.Windows.Forms.MessageBox.Show(exitCode == 0 ? "Install Complete!" : "Install Failed!\n\n" + error, "Downloader");
             }
         }
 
