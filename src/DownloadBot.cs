@@ -19,9 +19,9 @@ namespace BingDownloaderInterface
         /// </summary>
         public static void Download(string query, int amount)
         {
-            string pathToPython = SetPath();
+            string pathToPython = GetPath();
 
-            // SetPath returns "" when no path is saved. File.Exists("") is false, so a missing
+            // GetPath returns "" when no path is saved. File.Exists("") is false, so a missing
             // setting takes this branch.
             if (!File.Exists(pathToPython))
             {
@@ -76,7 +76,7 @@ namespace BingDownloaderInterface
         /// Returns the first line of PythonPath.txt, or "" when the file is missing or empty.
         /// SavePath writes exactly one line, so lines beyond the first are never used.
         /// </summary>
-        private static string SetPath()
+        private static string GetPath()
         {
             // makes the path to the pythonpath.txt file
             var path = Path.GetFullPath(@"..\") + @"Documents\PythonPath.txt";
@@ -89,7 +89,7 @@ namespace BingDownloaderInterface
 
         public static void InstallModule()
         {
-            string pathToPython = SetPath();
+            string pathToPython = GetPath();
 
             if (!File.Exists(pathToPython))
             {

@@ -78,7 +78,7 @@ namespace BingDownloaderInterface
         // This method saves the PythonPath
         private void SavePath(string path)
         {
-            // This path must match the one built in DownloadBot.SetPath, or the saved path is
+            // This path must match the one built in DownloadBot.GetPath, or the saved path is
             // never read.
             var pathToTxt = Path.GetFullPath(@"..\") + @"Documents\PythonPath.txt";
             File.WriteAllLines(pathToTxt, new String[] { path });
