@@ -19,8 +19,7 @@ namespace BingDownloaderInterface
         /// </summary>
         private void Button_Click(object sender, RoutedEventArgs e)
         {
-            DownloadPage downloadPage = new DownloadPage();
-            Content = downloadPage;
+            Content = new DownloadPage();
         }
     }
 }

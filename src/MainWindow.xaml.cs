@@ -15,8 +15,7 @@ namespace BingDownloaderInterface
             InitializeComponent();
 
             //creates the download page and places it in the window
-            DownloadPage downloadPage = new DownloadPage();
-            this.Content = downloadPage;
+            this.Content = new DownloadPage();
         }
 
 
